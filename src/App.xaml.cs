@@ -2,7 +2,7 @@ using System;
 using System.Configuration;
 using System.Windows;
 using System.Windows.Media;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using WinNotif.Properties;
 using WinNotif.Helpers;
 
@@ -28,6 +28,7 @@ namespace WinNotif
 		[System.STAThreadAttribute()]
 		public static void Main()
 		{
+			DB.connectionString = ConfigurationManager.ConnectionStrings["QuotesDb"].ConnectionString;
 			App app = new App();
 			app.InitializeComponent();
 			app.Run();

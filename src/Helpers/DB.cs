@@ -618,9 +618,8 @@ namespace WinNotif.Helpers
                     }
                     catch (SQLiteException ex)
                     {
-                        // The message title says "Update" although this is an insert. The return
-                        // value is still -1 on failure.
-                        MessageBox.Show(ex.Message, "Update failure",
+                        // The return value is still -1 on failure.
+                        MessageBox.Show(ex.Message, "Add failure",
                             MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                 }

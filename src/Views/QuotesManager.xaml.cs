@@ -96,9 +96,9 @@ namespace WinNotif.Views
         /// </summary>
         private void PopulateQuotes()
         {
-            // The combo index, not the language Id, is passed to the query. Index 0 is the "all"
-            // entry, so it only matches the Id when the language Ids run 1, 2, 3 in list order.
-            int langIndex = this.comboxLangs.SelectedIndex;
+            // The selected language's Id is passed to the query. The "all" entry has Id 0, and with
+            // no language selected -1 matches no quote.
+            int langId = (this.comboxLangs.SelectedItem as Language)?.Id ?? -1;
             Author auth = this.listViewAuthors.SelectedItem as Author;
 
             // With no author selected, the quote list and its filter box are left as they were, so
@@ -109,7 +109,7 @@ namespace WinNotif.Views
 
                 // Each call replaces ItemsSource, so the quote filter is reattached below, just as
                 // in InitAuthor.
-                this.listViewQuotes.ItemsSource = DB.GetQuotes(langIndex, authorId);
+                this.listViewQuotes.ItemsSource = DB.GetQuotes(langId, authorId);
                 var view = CollectionViewSource.GetDefaultView(this.listViewQuotes.ItemsSource);
                 view.Filter = this.QuoteFilterPredicate;
 
@@ -464,9 +464,9 @@ namespace WinNotif.Views
                 if (delRes > 0)
                 {
                     MessageBox.Show("Language deleted.", "Delete OK", MessageBoxButton.OK, MessageBoxImage.Information);
-                    // Totals are not refreshed here, although the summary says quotes for the
-                    // language go too.
+                    // Its quotes go too, so the totals are refreshed.
                     InitLang(); // update
+                    ShowInfo();
                 }
             }
             else

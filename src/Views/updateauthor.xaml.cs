@@ -43,8 +43,7 @@ namespace WinNotif.Views
         {
             this.txtName.Text = this.CurrentAuth.Name;
             this.txtNationality.Text = this.CurrentAuth.Nationality;
-            // Birth fields are shown with int ToString, so unknown parts show as stored numbers,
-            // such as 0 or -1.
+            // Birth fields are shown with int ToString, so unknown parts show as -1.
             this.txtBirthDay.Text = this.CurrentAuth.BirthDay.ToString();
             this.txtBirthMonth.Text = this.CurrentAuth.BirthMonth.ToString();
             this.txtBirthYear.Text = this.CurrentAuth.BirthYear.ToString();
@@ -65,16 +64,19 @@ namespace WinNotif.Views
         /// </summary>
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
-            // A failed TryParse sets its output to 0, so these -1 starting values never reach the
-            // update.
+            // A failed TryParse sets its output to 0, so a box that does not parse is set back to
+            // -1 (unknown).
             int day = -1, month = -1, year = -1;
 
             bool isDayInt = int.TryParse(this.txtBirthDay.Text, out day);
             bool isMonthInt = int.TryParse(this.txtBirthMonth.Text, out month);
             bool isYearInt = int.TryParse(this.txtBirthYear.Text, out year);
+            if (!isDayInt) day = -1;
+            if (!isMonthInt) month = -1;
+            if (!isYearInt) year = -1;
 
             // Saving is blocked only when all three fields fail to parse. If one field is numeric,
-            // the others are saved as 0.
+            // the others stay -1, so DB.UpdateAuthor stores no birth date.
             if (!isDayInt && !isMonthInt && !isYearInt)
             {
                 MessageBox.Show("Numeric input for date only.", "Invalid numeric input",
@@ -100,16 +102,20 @@ namespace WinNotif.Views
         /// </summary>
         private void btnNext_Click(object sender, RoutedEventArgs e)
         {
-            // Paging assumes Ids have no gaps. A deleted Id in the range returns an empty result,
-            // and ElementAt(0) then throws.
-            int nextId = CurrentAuth.Id + 1;
-
-            // Past the largest Id, paging wraps to the smallest. For example, with Ids 1 to 5,
-            // Next from 5 goes to 1.
-            if (nextId > DB.GetMaxId("Author"))
+            // Ids that hold no author, such as deleted ones, are stepped over.
+            int nextId = CurrentAuth.Id;
+            do
             {
-                nextId = DB.GetMinId("Author");
+                nextId = nextId + 1;
+
+                // Past the largest Id, paging wraps to the smallest. For example, with Ids 1 to 5,
+                // Next from 5 goes to 1.
+                if (nextId > DB.GetMaxId("Author"))
+                {
+                    nextId = DB.GetMinId("Author");
+                }
             }
+            while (DB.GetAuthors(nextId).Count == 0);
 
             CurrentAuth = DB.GetAuthors(nextId).ElementAt(0);
             Init();
@@ -120,14 +126,19 @@ namespace WinNotif.Views
         /// </summary>
         private void btnPrev_Click(object sender, RoutedEventArgs e)
         {
-            int prevId = CurrentAuth.Id - 1;
-
-            // Before the smallest Id, paging wraps to the largest. With Ids 1 to 5, Prev from 1
-            // goes to 5.
-            if (prevId < DB.GetMinId("Author"))
+            int prevId = CurrentAuth.Id;
+            do
             {
-                prevId = DB.GetMaxId("Author");
+                prevId = prevId - 1;
+
+                // Before the smallest Id, paging wraps to the largest. With Ids 1 to 5, Prev from 1
+                // goes to 5.
+                if (prevId < DB.GetMinId("Author"))
+                {
+                    prevId = DB.GetMaxId("Author");
+                }
             }
+            while (DB.GetAuthors(prevId).Count == 0);
 
             CurrentAuth = DB.GetAuthors(prevId).ElementAt(0);
             Init();
