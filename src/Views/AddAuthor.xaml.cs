@@ -10,16 +10,6 @@ namespace WinNotif.Views
     /// </summary>
     public partial class AddAuthor : Window
     {
-        /// <summary>
-        /// A new author, whose unknown birth parts (-1) fill the birth boxes.
-        /// </summary>
-        private Author _currentAuth = new Author();
-        public Author CurrentAuth
-        {
-            get { return _currentAuth; }
-            set { _currentAuth = value; }
-        }
-
         public AddAuthor()
         {
             InitializeComponent();
@@ -31,9 +21,11 @@ namespace WinNotif.Views
         /// </summary>
         private void Init()
         {
-            this.txtBirthDay.Text = this.CurrentAuth.BirthDay.ToString();
-            this.txtBirthMonth.Text = this.CurrentAuth.BirthMonth.ToString();
-            this.txtBirthYear.Text = this.CurrentAuth.BirthYear.ToString();
+            // The birth boxes start as a new author shows them: -1, the unknown marker.
+            Author newAuth = new Author();
+            this.txtBirthDay.Text = newAuth.BirthDay.ToString();
+            this.txtBirthMonth.Text = newAuth.BirthMonth.ToString();
+            this.txtBirthYear.Text = newAuth.BirthYear.ToString();
         }
 
         /// <summary>
