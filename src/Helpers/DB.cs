@@ -697,7 +697,7 @@ namespace WinNotif.Helpers
         // <summary>
         // GetMaxId method -- look in a named table and return the maximum row index
         // </summary>
-        // <returns>int the maximum index of rows in the table</returns>
+        // <returns>int the maximum index of rows in the table, -1 if it has no rows</returns>
         public static int GetMaxId(string tableName)
         {
             int retVal = -1;
@@ -712,7 +712,10 @@ namespace WinNotif.Helpers
                     // count and the id range can differ.
                     cmd.CommandText = "SELECT MAX(Id) FROM " + QuoteTableName(tableName);
                     cmd.Prepare();
-                    retVal = System.Convert.ToInt32(cmd.ExecuteScalar());
+                    // An empty table gives NULL, and -1 is kept.
+                    object id = cmd.ExecuteScalar();
+                    if (id != System.DBNull.Value)
+                        retVal = System.Convert.ToInt32(id);
                 }
                 c.Close();
             }
@@ -724,7 +727,7 @@ namespace WinNotif.Helpers
         // <summary>
         // GetMinId method -- look in a named table and return the min row index
         // </summary>
-        // <returns>int the minimum index of rows in the table</returns>
+        // <returns>int the minimum index of rows in the table, -1 if it has no rows</returns>
         public static int GetMinId(string tableName)
         {
             int retVal = -1;
@@ -739,7 +742,10 @@ namespace WinNotif.Helpers
                     // quotes, but ids inside that range may be missing.
                     cmd.CommandText = "SELECT MIN(Id) FROM " + QuoteTableName(tableName);
                     cmd.Prepare();
-                    retVal = System.Convert.ToInt32(cmd.ExecuteScalar());
+                    // An empty table gives NULL, and -1 is kept.
+                    object id = cmd.ExecuteScalar();
+                    if (id != System.DBNull.Value)
+                        retVal = System.Convert.ToInt32(id);
                 }
                 c.Close();
             }

@@ -40,7 +40,7 @@ namespace WinNotif.Views
         /// </summary>
         private void ShowRandomQuote()
         {
-            // GetMinId cannot convert the NULL of an empty table.
+            // An empty table has no range to pick from: GetMinId and GetMaxId give -1.
             if (DB.GetTotalNumRows("Quote") == 0)
             {
                 this.txtBlockQuote.Text = "No quotes yet: add some in the quotes manager.";

@@ -403,10 +403,12 @@ namespace WinNotif.Views
                 if (delRes > 0)
                 {
                     MessageBox.Show("Author deleted.", "Delete OK", MessageBoxButton.OK, MessageBoxImage.Information);
-                    // The author list is rebuilt and the totals updated, but the quote list is not
-                    // reloaded, so quotes of the deleted author can stay on screen.
+                    // The author list is rebuilt and the totals updated. The quote list goes back to
+                    // its empty start, as no author is selected now.
                     InitAuthor(); // update
                     ShowInfo();
+                    this.listViewQuotes.ItemsSource = null;
+                    this.txtBoxQuoteFilter.IsEnabled = false;
                 }
             }
             else

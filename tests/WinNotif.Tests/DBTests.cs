@@ -56,6 +56,8 @@ namespace WinNotif.Tests
             Assert.Equal(7, DB.GetTotalNumRows("Quote"));
             Execute("DELETE FROM Quote");
             Assert.Equal(0, DB.GetTotalNumRows("Quote"));
+            Assert.Equal(-1, DB.GetMinId("Quote"));
+            Assert.Equal(-1, DB.GetMaxId("Quote"));
         }
 
         [Theory]
