@@ -58,15 +58,13 @@ namespace WinNotif.Helpers
                 // Any failure here ends the whole process after the message. Callers never see an
                 // exception or a partial list.
                 Application.Current.Shutdown();
-                Process cur = Process.GetCurrentProcess();
-                cur.Kill();
+                Process.GetCurrentProcess().Kill();
             }
             catch(System.Exception e)
             {
                 MessageBox.Show(e.Message);
                 Application.Current.Shutdown();
-                Process cur = Process.GetCurrentProcess();
-                cur.Kill();
+                Process.GetCurrentProcess().Kill();
             }
             // return Languages list here
             return retLangs;
@@ -583,9 +581,8 @@ namespace WinNotif.Helpers
                 c.Open();
                 using (SQLiteCommand cmd = new SQLiteCommand(c))
                 {
-                    string insStmt = "INSERT INTO Author(Name, Nationality, BirthDay, " +
+                    cmd.CommandText = "INSERT INTO Author(Name, Nationality, BirthDay, " +
                         "BirthMonth, BirthYear) VALUES (@Name, @Nation, @Day, @Month, @Year)";
-                    cmd.CommandText = insStmt;
                     cmd.Prepare();
                     cmd.Parameters.AddWithValue("@Name", name);
                     if (string.IsNullOrWhiteSpace(nationality))

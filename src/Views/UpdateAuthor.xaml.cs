@@ -86,9 +86,9 @@ namespace WinNotif.Views
 
             int id = CurrentAuth.Id;
             string name = this.txtName.Text.Trim();
-            string nationatliy = this.txtNationality.Text.Trim();
+            string nationality = this.txtNationality.Text.Trim();
 
-            int upRes = DB.UpdateAuthor(id, name, nationatliy, day, month, year);
+            int upRes = DB.UpdateAuthor(id, name, nationality, day, month, year);
 
             if (upRes > 0)
             {
